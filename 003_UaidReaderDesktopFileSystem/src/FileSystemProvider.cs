@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using UaidReader.Abstraction;
+using UaidReader.Common;
+
+namespace UaidReader.Desktop.FileSystem
+{
+    public class FileSystemProvider : IFileSystemProvider
+    {
+        public async Task<byte[]> GetFileBufferAsync(string filePath)
+        {
+            using (var fs = new FileStream(filePath, FileMode.Open))
+            {
+                byte[] buffer = new byte[fs.Length];
+                await fs.ReadAsync(buffer,0, buffer.Length);
+                return buffer;
+            } 
+        }
+
+        public async Task<bool> SaveDataToFileAsync(string filePath, byte[] buffer, DataFormat format)
+        {
+            // Empty data is refused before the file is opened, so an existing file is left
+            // untouched. A null buffer throws here, outside the try.
+            if (buffer.Length == 0)
+            {
+                return false;
+            }
+
+            try
+            {
+                // Create truncates any existing file. Any exception from here on returns false.
+                using (var fs = new FileStream(filePath, FileMode.Create))
+                {
+                    using (var sw = new StreamWriter(fs))
+                    {
+                        var text = String.Empty;
+                        // BitConverter gives uppercase pairs joined by dashes, so bytes 0x0A and
+                        // 0xFF become "0A-FF" and then "0A FF", followed by a line break.
+                        text = BitConverter.ToString(buffer).Replace('-', ' ');
+                        await sw.WriteLineAsync(text);
+                        await sw.FlushAsync();
+                    }
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+}
