@@ -12,7 +12,13 @@ namespace UaidReader.Common
         PacePin2,
         PacePuk1,
         PacePuk2,
-        TestControl
+        TestControl,
+        InitializationPin1,
+        InitializationPin2,
+        ChangePin1,
+        ChangePin2,
+        ResetPin1,
+        ResetPin2
     }
 
 }

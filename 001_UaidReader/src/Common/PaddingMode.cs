@@ -6,7 +6,7 @@ namespace UaidReader.Common
     public enum PaddingMode
     {
         PKCS7,
-        None
-
+        None,
+        Zeros
     }
 }

@@ -5,7 +5,7 @@ namespace UaidReader.Crypto
     /// <summary>
     /// Factory handing out a new, independent instance on each call.
     /// </summary>
-    class CryptoProvider : ICryptoProvider
+    public class CryptoProvider : ICryptoProvider
     {
         public IDES CreateDes()
         {

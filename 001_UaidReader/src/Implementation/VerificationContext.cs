@@ -1,9 +1,9 @@
-namespace UaidReader.Droid
+namespace UaidReader.Implementation
 {
     using System.Threading.Tasks;
     using UaidReader.Abstraction;
 
-    internal class VerificationContext : IVerificationContext
+    public class VerificationContext : IVerificationContext
     {
         Task<bool> IVerificationContext.VerifyCardAsync()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Android.Runtime;
 using Org.BouncyCastle.Asn1.X9;
 using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;

@@ -1,0 +1,9 @@
+namespace UaidReader.Abstraction
+{
+    /// <summary>
+    /// Represents big integer
+    /// </summary>
+    public interface IBigInt
+    {
+    }
+}
