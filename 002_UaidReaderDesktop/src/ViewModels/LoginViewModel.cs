@@ -56,6 +56,7 @@ namespace UaidReader.Desktop.ViewModels
             set
             {
                 SetProperty(ref password, value);
+                OnPropertyChanged(nameof(PasswordHide));
             }
         }
 
@@ -215,7 +216,7 @@ namespace UaidReader.Desktop.ViewModels
                 Devices.Add(item);
             }
             selectedDevice = Devices.FirstOrDefault();
-            accessType = AccessType.CAN;
+            accessType = AccessType.PaceCan;
             loginCommand = new Command(OnLogin);
             resetPin1Command = new Command(OnResetPin1);
             resetPin2Command = new Command(OnResetPin2);
@@ -237,23 +238,23 @@ namespace UaidReader.Desktop.ViewModels
                     return;
                 }
 
-                if (accessType == AccessType.CAN && string.IsNullOrWhiteSpace(password))
+                if (accessType == AccessType.PaceCan && string.IsNullOrWhiteSpace(password))
                 {
                     MessageBox.Show("CAN не може бути нульовий", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
-                if(accessType == AccessType.PIN1 && string.IsNullOrWhiteSpace(password))
+                if(accessType == AccessType.PacePin1 && string.IsNullOrWhiteSpace(password))
                 {
                     MessageBox.Show("PIN1 не може бути нульовий", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
-                if (accessType == AccessType.PIN2 && string.IsNullOrWhiteSpace(password))
+                if (accessType == AccessType.PacePin2 && string.IsNullOrWhiteSpace(password))
                 {
                     MessageBox.Show("PIN2 не може бути нульовий", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
 
-                if (accessType == AccessType.CAN)
+                if (accessType == AccessType.PaceCan)
                 {
                     // This counts the non-digit characters. char.IsDigit accepts any Unicode
                     // decimal digit, not only '0'-'9'.
@@ -264,7 +265,7 @@ namespace UaidReader.Desktop.ViewModels
                         return;
                     }
                 }
-                if (accessType == AccessType.PIN1)
+                if (accessType == AccessType.PacePin1)
                 {
                     int numbersCount = password.Where(p => !char.IsDigit(p)).Count();
                     if (numbersCount > 0)
@@ -273,7 +274,7 @@ namespace UaidReader.Desktop.ViewModels
                         return;
                     }
                 }
-                if (accessType == AccessType.PIN2)
+                if (accessType == AccessType.PacePin2)
                 {
                     int numbersCount = password.Where(p => !char.IsDigit(p)).Count();
                     if (numbersCount > 0)
@@ -284,17 +285,17 @@ namespace UaidReader.Desktop.ViewModels
                 }
 
 
-                if (accessType == AccessType.CAN && password.Length != 6)
+                if (accessType == AccessType.PaceCan && password.Length != 6)
                 {
                     MessageBox.Show("Невірна кількість символів в CAN", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
-                if (accessType == AccessType.PIN1 && password.Length != 4)
+                if (accessType == AccessType.PacePin1 && password.Length != 4)
                 {
                     MessageBox.Show("Невірна кількість символів в PIN1", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
-                if (accessType == AccessType.PIN2 && password.Length != 4)
+                if (accessType == AccessType.PacePin2 && password.Length != 4)
                 {
                     MessageBox.Show("Невірна кількість символів в PIN2", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -355,12 +356,12 @@ namespace UaidReader.Desktop.ViewModels
                 // refresh for connect
                 this.selectedDevice.Refresh();
 
-                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, puk1, AccessType.PUK1);
+                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, puk1, AccessType.PacePuk1);
                 if (result)
                 {
                     // Loading is cleared before Reseted, so handlers already see the idle state.
                     this.IsLoading = false;
-                    Reseted?.Invoke(this, AccessType.PUK1);
+                    Reseted?.Invoke(this, AccessType.PacePuk1);
                 }
 
                 // The PUK is cleared whether or not the check succeeded.
@@ -370,7 +371,7 @@ namespace UaidReader.Desktop.ViewModels
             });
         }
         /// <summary>
-        /// Same flow as OnResetPin1, but for PUK2, raising Reseted with AccessType.PUK2.
+        /// Same flow as OnResetPin1, but for PUK2, raising Reseted with AccessType.PacePuk2.
         /// </summary>
         void OnResetPin2(object obj)
         {
@@ -405,11 +406,11 @@ namespace UaidReader.Desktop.ViewModels
                 // refresh for connect
                 this.selectedDevice.Refresh();
 
-                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, puk2, AccessType.PUK2);
+                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, puk2, AccessType.PacePuk2);
                 if (result)
                 {
                     this.IsLoading = false;
-                    Reseted?.Invoke(this, AccessType.PUK2);
+                    Reseted?.Invoke(this, AccessType.PacePuk2);
                 }
 
                 Puk2 = "";

@@ -147,7 +147,7 @@ namespace UaidReader.Desktop.ViewModels
         {
             // Only PIN1 or PIN2 sessions can change a PIN; a CAN session does nothing here.
             // ChangePin is raised on a thread-pool thread.
-            if (AccessType == AccessType.PIN1 || AccessType == AccessType.PIN2)
+            if (AccessType == AccessType.PacePin1 || AccessType == AccessType.PacePin2)
             {
                 Task.Run(() => 
                 {
