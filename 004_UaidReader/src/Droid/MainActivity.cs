@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content;
-using Android.Content.PM;
 using Android.Graphics;
 using Android.Nfc;
 using Android.OS;
@@ -18,13 +17,14 @@ using UaidReader.Common;
 using UaidReader.Crypto;
 using UaidReader.Desktop.Scard;
 using UaidReader.Droid.Common;
-using UaidReader.Droid.FileSystem;
+using UaidReader.Desktop.FileSystem;
 using UaidReader.Droid.Fragments;
 using UaidReader.Droid.Listeners;
 using UaidReader.Droid.Notifications;
 using UaidReader.Droid.SmartCardDroid;
 using UaidReader.Implementation;
 using UaidReader.Logger;
+using Fragment = Android.Support.V4.App.Fragment;
 
 namespace UaidReader.Droid
 {

@@ -3,10 +3,12 @@ using Android.Graphics;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Support.V4.View;
+using Android.Views;
 using Android.Widget;
 using DK.Ostebaronen.Droid.ViewPagerIndicator;
 using System;
 using UaidReader.Droid.Fragments;
+using Fragment = Android.Support.V4.App.Fragment;
 
 namespace UaidReader.Droid
 {

@@ -442,8 +442,59 @@ namespace UaidReader.Droid {
 		
 		public class Id {
 			
+			// aapt resource value: 0x7f0b0042
+			public const int Authority = 2131427394;
+			
+			// aapt resource value: 0x7f0b0043
+			public const int Birth = 2131427395;
+			
+			// aapt resource value: 0x7f0b0044
+			public const int ChangeButton = 2131427396;
+			
 			// aapt resource value: 0x7f0b0040
 			public const int Date = 2131427392;
+			
+			// aapt resource value: 0x7f0b0045
+			public const int EditCanCode = 2131427397;
+			
+			// aapt resource value: 0x7f0b0046
+			public const int Expire = 2131427398;
+			
+			// aapt resource value: 0x7f0b0047
+			public const int FirstNameEng = 2131427399;
+			
+			// aapt resource value: 0x7f0b0048
+			public const int FirstNameNative = 2131427400;
+			
+			// aapt resource value: 0x7f0b0049
+			public const int Issue = 2131427401;
+			
+			// aapt resource value: 0x7f0b004a
+			public const int LastMarriage = 2131427402;
+			
+			// aapt resource value: 0x7f0b004b
+			public const int LastNameEng = 2131427403;
+			
+			// aapt resource value: 0x7f0b004c
+			public const int LastNameNative = 2131427404;
+			
+			// aapt resource value: 0x7f0b004d
+			public const int LastRegistrationPlace = 2131427405;
+			
+			// aapt resource value: 0x7f0b004e
+			public const int MRZ = 2131427406;
+			
+			// aapt resource value: 0x7f0b004f
+			public const int MidleName = 2131427407;
+			
+			// aapt resource value: 0x7f0b0050
+			public const int PalaceOfBirth = 2131427408;
+			
+			// aapt resource value: 0x7f0b0051
+			public const int PassportNumber = 2131427409;
+			
+			// aapt resource value: 0x7f0b0052
+			public const int RegistryNumber = 2131427410;
 			
 			// aapt resource value: 0x7f0b003f
 			public const int Value = 2131427391;
@@ -478,14 +529,29 @@ namespace UaidReader.Droid {
 			// aapt resource value: 0x7f0b0036
 			public const int canEditText = 2131427382;
 			
+			// aapt resource value: 0x7f0b0053
+			public const int changePin1Button = 2131427411;
+			
+			// aapt resource value: 0x7f0b0054
+			public const int changePin2Button = 2131427412;
+			
 			// aapt resource value: 0x7f0b0022
 			public const int changePinPukButton = 2131427362;
+			
+			// aapt resource value: 0x7f0b0055
+			public const int change_pin_puk_button = 2131427413;
 			
 			// aapt resource value: 0x7f0b001f
 			public const int confirmPinText = 2131427359;
 			
 			// aapt resource value: 0x7f0b0021
 			public const int confirmPukText = 2131427361;
+			
+			// aapt resource value: 0x7f0b0056
+			public const int confirm_pin_text = 2131427414;
+			
+			// aapt resource value: 0x7f0b0057
+			public const int confirm_puk_text = 2131427415;
 			
 			// aapt resource value: 0x7f0b000f
 			public const int expire = 2131427343;
@@ -516,6 +582,9 @@ namespace UaidReader.Droid {
 			
 			// aapt resource value: 0x7f0b002f
 			public const int loadingLayout = 2131427375;
+			
+			// aapt resource value: 0x7f0b0058
+			public const int loadingLocon = 2131427416;
 			
 			// aapt resource value: 0x7f0b0030
 			public const int loadingTextView = 2131427376;
@@ -562,8 +631,23 @@ namespace UaidReader.Droid {
 			// aapt resource value: 0x7f0b0019
 			public const int passportNumber = 2131427353;
 			
+			// aapt resource value: 0x7f0b0059
+			public const int passport_info_first_name = 2131427417;
+			
+			// aapt resource value: 0x7f0b005a
+			public const int passport_info_last_name = 2131427418;
+			
+			// aapt resource value: 0x7f0b005b
+			public const int passport_info_photo = 2131427419;
+			
+			// aapt resource value: 0x7f0b005c
+			public const int passport_info_sign = 2131427420;
+			
 			// aapt resource value: 0x7f0b001c
 			public const int passwordEditText = 2131427356;
+			
+			// aapt resource value: 0x7f0b005d
+			public const int password_text_edit = 2131427421;
 			
 			// aapt resource value: 0x7f0b0013
 			public const int photo = 2131427347;
@@ -577,14 +661,29 @@ namespace UaidReader.Droid {
 			// aapt resource value: 0x7f0b001e
 			public const int pinText = 2131427358;
 			
+			// aapt resource value: 0x7f0b005e
+			public const int pin_text = 2131427422;
+			
 			// aapt resource value: 0x7f0b0020
 			public const int pukText = 2131427360;
+			
+			// aapt resource value: 0x7f0b005f
+			public const int puk_text = 2131427423;
+			
+			// aapt resource value: 0x7f0b0060
+			public const int readButton = 2131427424;
 			
 			// aapt resource value: 0x7f0b000d
 			public const int registrationPlaces = 2131427341;
 			
 			// aapt resource value: 0x7f0b0012
 			public const int registryNumber = 2131427346;
+			
+			// aapt resource value: 0x7f0b0061
+			public const int resetPin1Button = 2131427425;
+			
+			// aapt resource value: 0x7f0b0062
+			public const int resetPin2Button = 2131427426;
 			
 			// aapt resource value: 0x7f0b001d
 			public const int scanButton = 2131427357;
@@ -613,6 +712,9 @@ namespace UaidReader.Droid {
 			// aapt resource value: 0x7f0b001b
 			public const int sign = 2131427355;
 			
+			// aapt resource value: 0x7f0b0063
+			public const int start_scan_button = 2131427427;
+			
 			// aapt resource value: 0x7f0b0005
 			public const int textView1 = 2131427333;
 			
@@ -636,6 +738,9 @@ namespace UaidReader.Droid {
 			
 			// aapt resource value: 0x7f0b0002
 			public const int underline = 2131427330;
+			
+			// aapt resource value: 0x7f0b0064
+			public const int viewPager = 2131427428;
 			
 			// aapt resource value: 0x7f0b0041
 			public const int welcomeReadButton = 2131427393;
@@ -702,6 +807,9 @@ namespace UaidReader.Droid {
 			// aapt resource value: 0x7f030008
 			public const int ChangePinPuk2Input = 2130903048;
 			
+			// aapt resource value: 0x7f030017
+			public const int Error = 2130903063;
+			
 			// aapt resource value: 0x7f030009
 			public const int Main = 2130903049;
 			
@@ -743,6 +851,54 @@ namespace UaidReader.Droid {
 			
 			// aapt resource value: 0x7f030016
 			public const int WelcomeFragment = 2130903062;
+			
+			// aapt resource value: 0x7f030018
+			public const int activity_welcome = 2130903064;
+			
+			// aapt resource value: 0x7f030019
+			public const int change_pin = 2130903065;
+			
+			// aapt resource value: 0x7f03001a
+			public const int change_pin2 = 2130903066;
+			
+			// aapt resource value: 0x7f03001b
+			public const int change_pin_puk_pin1 = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int change_pin_puk_pin2 = 2130903068;
+			
+			// aapt resource value: 0x7f03001d
+			public const int choice_access = 2130903069;
+			
+			// aapt resource value: 0x7f03001e
+			public const int input_can = 2130903070;
+			
+			// aapt resource value: 0x7f03001f
+			public const int input_pin_1 = 2130903071;
+			
+			// aapt resource value: 0x7f030020
+			public const int input_pin_2 = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int input_puk = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int passport_changinginfo = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int passport_fullinfo = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int passport_info = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int passport_simpleinfo = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int reset_pin1 = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int reset_pin2 = 2130903079;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

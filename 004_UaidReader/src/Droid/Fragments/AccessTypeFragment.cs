@@ -29,20 +29,20 @@ namespace UaidReader.Droid.Fragments
 
             canButton.Click += delegate
             {
-                AppManager.Instance.AccessType = AccessType.Can;
+                AppManager.Instance.AccessType = AccessType.PaceCan;
                 activity.OnChangeFragment(PageType.InputCan);
             };
 
             pin1Button.Click += delegate
             {
-                AppManager.Instance.AccessType = AccessType.Pin1;
+                AppManager.Instance.AccessType = AccessType.PacePin1;
                 activity.OnChangeFragment(PageType.InputPin1);
             };
 
 
             pin2Button.Click += delegate
             {
-                AppManager.Instance.AccessType = AccessType.Pin2;
+                AppManager.Instance.AccessType = AccessType.PacePin2;
                 activity.OnChangeFragment(PageType.InputPin2);
             };
 

@@ -5,7 +5,6 @@ namespace UaidReader.Droid.Fragments
     using Android.Support.V4.App;
     using Android.Views;
     using Android.Widget;
-    using Com.DK.Ostebaronen.Droid.Viewpagerindicator;
     using UaidReader.Droid.Common;
     using UaidReader.Droid.Notifications;
 
@@ -39,8 +38,8 @@ namespace UaidReader.Droid.Fragments
                 expire.Text = passport.Expiry.ToString("dd MM yyyy");
                 palaceOfBirth.Text = passport.PalaceOfBirth;
                 registryNumber.Text = passport.RegistryNumber;
-                lastRegistrationPlace.Text = string.Format("{0}\nДата внесення змін: {1}", passport.LastRegistrationPlace, passport.LastRegistrationPlaceDate.Value.ToString("dd MM yyyy"));
-                lastMarriage.Text = string.Format("{0}\nДата внесення змін: {1}", passport.LastMarriage, passport.LastMarriageDate.Value.ToString("dd MM yyyy"));
+                lastRegistrationPlace.Text = string.Format("{0}\nДата внесення змін: {1}", passport.LastRegistrationPlace, passport.LastRegistrationPlaceDate?.ToString("dd MM yyyy"));
+                lastMarriage.Text = string.Format("{0}\nДата внесення змін: {1}", passport.LastMarriage, passport.LastMarriageDate?.ToString("dd MM yyyy"));
             }
 
             return view;

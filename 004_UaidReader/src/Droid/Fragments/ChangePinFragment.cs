@@ -5,7 +5,6 @@ namespace UaidReader.Droid.Fragments
     using Android.Views;
     using Android.Views.InputMethods;
     using Android.Widget;
-    using Com.DK.Ostebaronen.Droid.Viewpagerindicator;
     using System;
     using System.Linq;
     using UaidReader.Common;
@@ -36,27 +35,27 @@ namespace UaidReader.Droid.Fragments
             currentPage = (PageType)Arguments.GetInt("currentPage");
             if (currentPage == PageType.ChangePin1)
             {
-                accessType = AccessType.Pin1;
+                accessType = AccessType.PacePin1;
                 view = inflater.Inflate(Resource.Layout.change_pin, null);
             }
             else if (currentPage == PageType.ChangePin2)
             {
-                accessType = AccessType.Pin2;
+                accessType = AccessType.PacePin2;
                 view = inflater.Inflate(Resource.Layout.change_pin2, null);
             }
             else if (currentPage == PageType.ResetPin1)
             {
-                accessType = AccessType.PUK1;
+                accessType = AccessType.PacePuk1;
                 view = inflater.Inflate(Resource.Layout.reset_pin1, null);
             }
             else if (currentPage == PageType.ResetPin2)
             {
-                accessType = AccessType.PUK2;
+                accessType = AccessType.PacePuk2;
                 view = inflater.Inflate(Resource.Layout.reset_pin2, null);
             }
             else
             {
-                accessType = AccessType.Pin1;
+                accessType = AccessType.PacePin1;
                 view = inflater.Inflate(Resource.Layout.input_puk, null);
             }
 
@@ -70,11 +69,11 @@ namespace UaidReader.Droid.Fragments
         {
             string accessTypeString = string.Empty;
             int requireLength = 8;
-            if (accessType == AccessType.PUK1 || accessType == AccessType.PUK2)
+            if (accessType == AccessType.PacePuk1 || accessType == AccessType.PacePuk2)
             {
                 requireLength = 8;
             }
-            else if (accessType == AccessType.Pin1 || accessType == AccessType.Pin2)
+            else if (accessType == AccessType.PacePin1 || accessType == AccessType.PacePin2)
             {
                 requireLength = 4;
             }
@@ -83,19 +82,19 @@ namespace UaidReader.Droid.Fragments
                 requireLength = 6;
             }
 
-            if (accessType == AccessType.PUK1)
+            if (accessType == AccessType.PacePuk1)
             {
                 accessTypeString = "PUK1";
             }
-            else if (accessType == AccessType.PUK2)
+            else if (accessType == AccessType.PacePuk2)
             {
                 accessTypeString = "PUK2";
             }
-            else if (accessType == AccessType.Pin1)
+            else if (accessType == AccessType.PacePin1)
             {
                 accessTypeString = "PIN1";
             }
-            else if (accessType == AccessType.Pin2)
+            else if (accessType == AccessType.PacePin2)
             {
                 accessTypeString = "PIN2";
             }

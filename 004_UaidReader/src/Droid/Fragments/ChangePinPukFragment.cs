@@ -11,7 +11,6 @@ using UaidReader.Abstraction;
 using UaidReader.Common;
 using UaidReader.Exceptions;
 using UaidReader.Droid.Common;
-using Android.Content.Res;
 
 namespace UaidReader.Droid.Fragments
 {
@@ -36,13 +35,13 @@ namespace UaidReader.Droid.Fragments
             accessType = AppManager.Instance.AccessType;
             AppManager.Instance.CurrentPage = PageType.ChangePinPuk;
 
-            // Pin1 and InitializationPin1 share one layout, Pin2 and InitializationPin2 another;
+            // PacePin1 and InitializationPin1 share one layout, PacePin2 and InitializationPin2 another;
             // any other access type falls back to the PIN1 layout.
-            if(accessType == AccessType.InitializationPin1 || accessType == AccessType.Pin1)
+            if(accessType == AccessType.InitializationPin1 || accessType == AccessType.PacePin1)
             {
                 view = inflater.Inflate(Resource.Layout.change_pin_puk_pin1, null);
             }
-            else if(accessType == AccessType.InitializationPin2 || accessType == AccessType.Pin2)
+            else if(accessType == AccessType.InitializationPin2 || accessType == AccessType.PacePin2)
             {
                 view = inflater.Inflate(Resource.Layout.change_pin_puk_pin2, null);
             }

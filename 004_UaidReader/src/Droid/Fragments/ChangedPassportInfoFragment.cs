@@ -4,7 +4,6 @@ namespace UaidReader.Droid.Fragments
     using Android.Support.V4.App;
     using Android.Views;
     using Android.Widget;
-    using Com.DK.Ostebaronen.Droid.Viewpagerindicator;
 
     public class ChangedPassportInfoFragment : Fragment
     {

@@ -24,7 +24,7 @@ namespace UaidReader.Droid.Fragments
         {
             // The view is inflated with the container as root, so it is attached on inflate and
             // the returned view is that root.
-            var view = inflater.Inflate(Resource.Layout.main, container);
+            var view = inflater.Inflate(Resource.Layout.Main, container);
             return view;
         }
     }

@@ -6,13 +6,11 @@ using Android.Views;
 using Android.Widget;
 using System;
 using System.Linq;
-using UaidReader.Certificate;
 using UaidReader.Droid.Common;
 using UaidReader.Abstraction;
 using UaidReader.Common;
 using UaidReader.Exceptions;
 using Android.Content;
-using Android.Content.Res;
 using Android.Views.InputMethods;
 
 namespace UaidReader.Droid.Fragments
@@ -56,22 +54,22 @@ namespace UaidReader.Droid.Fragments
 
             if (currentPage == PageType.InputCan)
             {
-                accessType = AccessType.Initialization;
+                accessType = AccessType.PaceCan;
                 view = inflater.Inflate(Resource.Layout.input_can, null);
             }
             else if(currentPage == PageType.InputPin1)
             {
-                accessType = AccessType.Pin1;
+                accessType = AccessType.PacePin1;
                 view = inflater.Inflate(Resource.Layout.input_pin_1, null);
             }
             else if (currentPage == PageType.InputPin2)
             {
-                accessType = AccessType.Pin2;
+                accessType = AccessType.PacePin2;
                 view = inflater.Inflate(Resource.Layout.input_pin_2, null);
             }
             else
             {
-                accessType = AccessType.Initialization;
+                accessType = AccessType.PaceCan;
                 view = inflater.Inflate(Resource.Layout.input_can, null);
             }
 
@@ -93,67 +91,67 @@ namespace UaidReader.Droid.Fragments
             if(!isScan)
             {
 
-                    if (accessType == AccessType.Initialization && string.IsNullOrWhiteSpace(passwordEditText.Text))
+                    if (accessType == AccessType.PaceCan && string.IsNullOrWhiteSpace(passwordEditText.Text))
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "CAN не може бути нульовий");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin1 && string.IsNullOrWhiteSpace(passwordEditText.Text))
+                    if (accessType == AccessType.PacePin1 && string.IsNullOrWhiteSpace(passwordEditText.Text))
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "PIN1 не може бути нульовий");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin2 && string.IsNullOrWhiteSpace(passwordEditText.Text))
+                    if (accessType == AccessType.PacePin2 && string.IsNullOrWhiteSpace(passwordEditText.Text))
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "PIN2 не може бути нульовий");
                         return;
                     }
 
-                    if (accessType == AccessType.Initialization && (passwordEditText.Text.Count(p => !Char.IsDigit(p))) != 0)
+                    if (accessType == AccessType.PaceCan && (passwordEditText.Text.Count(p => !Char.IsDigit(p))) != 0)
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "В CAN повинні бути тільки цифри!");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin1 && (passwordEditText.Text.Count(p => !Char.IsDigit(p))) != 0)
+                    if (accessType == AccessType.PacePin1 && (passwordEditText.Text.Count(p => !Char.IsDigit(p))) != 0)
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "В PIN1 повинні бути тільки цифри!");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin2 && (passwordEditText.Text.Count(p => !Char.IsDigit(p))) != 0)
+                    if (accessType == AccessType.PacePin2 && (passwordEditText.Text.Count(p => !Char.IsDigit(p))) != 0)
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "В PIN2 повинні бути тільки цифри!");
                         return;
                     }
 
-                    if (accessType == AccessType.Initialization && passwordEditText.Text.Length != 6)
+                    if (accessType == AccessType.PaceCan && passwordEditText.Text.Length != 6)
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "Невірна кількість символів в CAN");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin1 && passwordEditText.Text.Length != 4)
+                    if (accessType == AccessType.PacePin1 && passwordEditText.Text.Length != 4)
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "Невірна кількість символів в PIN1");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin2 && passwordEditText.Text.Length != 4)
+                    if (accessType == AccessType.PacePin2 && passwordEditText.Text.Length != 4)
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "Невірна кількість символів в PIN2");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin1 && passwordEditText.Text == "0000")
+                    if (accessType == AccessType.PacePin1 && passwordEditText.Text == "0000")
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "Неприпустиме значення для PIN1");
                         return;
                     }
 
-                    if (accessType == AccessType.Pin2 && passwordEditText.Text == "0000")
+                    if (accessType == AccessType.PacePin2 && passwordEditText.Text == "0000")
                     {
                         AppManager.Instance.MessageContext.ShowErrorMessage("Помилка вводу", "Неприпустиме значення для PIN2");
                         return;

@@ -1,6 +1,7 @@
 namespace UaidReader.Droid.SmartCardDroid
 {
     using System;
+    using System.Threading.Tasks;
 
     using global::Android.App;
     using global::Android.Content;
@@ -98,6 +99,15 @@ namespace UaidReader.Droid.SmartCardDroid
             // once the property points elsewhere.
             this.Connection.Disconnect();
             this.Connection = new Desktop.Scard.Connection();
+        }
+
+        /// <summary>
+        /// The NFC adapter is the one reader, so there is nothing to open by name.
+        /// </summary>
+        /// <param name="deviceName">The name of the device, not used.</param>
+        public Task<bool> InitializeAsync(string deviceName)
+        {
+            return Task.FromResult(this.nfcAdapter != null);
         }
 
         /// <summary>
