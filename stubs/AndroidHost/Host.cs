@@ -148,6 +148,15 @@ namespace AndroidHost
             }
         }
 
+        /// <summary>
+        /// A finger down at one point and up at another 100 ms later, through the activity.
+        /// </summary>
+        private static void Touch(Activity activity, float from, float to)
+        {
+            activity.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, from, 0));
+            activity.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, to, 100));
+        }
+
         private bool Execute(string verb, View view, string text)
         {
             Activity top = this.android.Top;
@@ -156,7 +165,12 @@ namespace AndroidHost
                 case "screen":
                     return true;
                 case "tap":
-                    this.OnMainThread(view.PerformClick);
+                    // As on a phone, the touch passes through the activity before the view's click.
+                    this.OnMainThread(() =>
+                    {
+                        Touch(top, 540, 540);
+                        view.PerformClick();
+                    });
                     return true;
                 case "type":
                     ((EditText)view).Text = text;
@@ -203,11 +217,7 @@ namespace AndroidHost
                 case "touch":
                     float from = verb == "swipe left" ? 900 : verb == "swipe right" ? 100 : 540;
                     float to = verb == "swipe left" ? 100 : verb == "swipe right" ? 900 : 540;
-                    this.OnMainThread(() =>
-                    {
-                        top.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, from, 0));
-                        top.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, to, 100));
-                    });
+                    this.OnMainThread(() => Touch(top, from, to));
                     return true;
                 default:
                     return false;

@@ -113,7 +113,7 @@ namespace UaidReader.Tests
 
             Assert.Contains("dialog: Повідомлення | PIN/PUK змінено", Change(host, "changePin1Button", this.data.Pin1, "4321", "11112222"));
             Assert.Contains(Welcome, host.Run("ok"));
-            Assert.StartsWith("PassportInfoActivity", Run(host, "tap readButton", "tap pin1Button", "type password_text_edit 4321", "card", "tap start_scan_button"));
+            Assert.StartsWith("PassportInfoActivity", Run(host, "tap menuIconImageView", "tap readButton", "tap pin1Button", "type password_text_edit 4321", "card", "tap start_scan_button"));
         }
 
         [Fact]
@@ -123,7 +123,29 @@ namespace UaidReader.Tests
             host.Run("tap menuIconImageView");
 
             Assert.Contains("dialog: Повідомлення | PIN/PUK змінено", Change(host, "resetPin2Button", this.data.Puk2, "9999", this.data.Puk2));
-            Assert.StartsWith("PassportInfoActivity", Run(host, "ok", "tap readButton", "tap pin2Button", "type password_text_edit 9999", "card", "tap start_scan_button"));
+            Assert.StartsWith("PassportInfoActivity", Run(host, "ok", "tap menuIconImageView", "tap readButton", "tap pin2Button", "type password_text_edit 9999", "card", "tap start_scan_button"));
+        }
+
+        [Fact]
+        public void SwipesTouchAndTheIconOpenAndCloseTheMenu()
+        {
+            var host = new Host();
+
+            Assert.Contains("readButton Button", host.Run("swipe left"));
+            Assert.DoesNotContain("readButton Button", host.Run("swipe right"));
+            Assert.DoesNotContain("readButton Button", Run(host, "tap menuIconImageView", "touch"));
+            string read = Run(host, "tap menuIconImageView", "tap readButton");
+            Assert.Contains("canButton Button", read);
+            Assert.DoesNotContain("readButton Button", read);
+        }
+
+        [Fact]
+        public void TestActivitySwipesThroughItsPages()
+        {
+            var host = new Host("--activity", "TestActivity");
+
+            Assert.Contains("password_text_edit EditText: [CAN]", Run(host, "swipe left", "swipe left"));
+            Assert.Contains("canButton Button", host.Run("swipe right"));
         }
 
         [Fact]

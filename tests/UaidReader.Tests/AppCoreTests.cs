@@ -103,13 +103,15 @@ namespace UaidReader.Tests
             Assert.True(await this.OpenAsync(this.CreateAppCore(), "11223344", AccessType.PacePuk1));
         }
 
-        [Fact]
-        public async Task Puk2SetsPin2()
+        [Theory]
+        [InlineData(AccessType.PacePuk2)]
+        [InlineData(AccessType.ResetPin2)]
+        public async Task Puk2SetsPin2(AccessType operation)
         {
             AppCore appCore = this.CreateAppCore();
             Assert.True(await this.OpenAsync(appCore, this.card.Data.Puk2, AccessType.PacePuk2));
 
-            Assert.True(await appCore.ChangePinPuk("2468", "13572468", AccessType.PacePuk2));
+            Assert.True(await appCore.ChangePinPuk("2468", "13572468", operation));
 
             Assert.True(await this.OpenAsync(this.CreateAppCore(), "2468", AccessType.PacePin2));
         }

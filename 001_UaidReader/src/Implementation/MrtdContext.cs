@@ -165,11 +165,11 @@ namespace UaidReader.Implementation
             return Task.Run(() =>
             {
                 byte pinReference;
-                if (accessType == AccessType.PacePin1 || accessType == AccessType.PacePuk1)
+                if (accessType == AccessType.PacePin1 || accessType == AccessType.PacePuk1 || accessType == AccessType.InitializationPin1 || accessType == AccessType.ChangePin1 || accessType == AccessType.ResetPin1)
                 {
                     pinReference = PasswordReferences[AccessType.PacePin1];
                 }
-                else if (accessType == AccessType.PacePin2 || accessType == AccessType.PacePuk2)
+                else if (accessType == AccessType.PacePin2 || accessType == AccessType.PacePuk2 || accessType == AccessType.InitializationPin2 || accessType == AccessType.ChangePin2 || accessType == AccessType.ResetPin2)
                 {
                     pinReference = PasswordReferences[AccessType.PacePin2];
                 }
