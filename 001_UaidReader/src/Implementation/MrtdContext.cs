@@ -158,7 +158,7 @@ namespace UaidReader.Implementation
         }
 
         /// <summary>
-        /// Sets the new PIN and PUK n in a session opened with PIN n or PUK n
+        /// Sets the new PIN and PUK n in a session opened with PIN n or PUK n; accessType is that secret or a PIN n operation
         /// </summary>
         public Task<bool> ChangePinPuk(string pin, string puk, AccessType accessType)
         {
