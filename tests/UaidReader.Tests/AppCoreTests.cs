@@ -71,6 +71,19 @@ namespace UaidReader.Tests
             Assert.Empty(this.messages.Messages);
         }
 
+        [Fact]
+        public async Task ScanVerifiesTheDataGroupsAgainstEfSod()
+        {
+            var context = new MrtdContext(new CardConnection(this.card), new CryptoProvider(), new DataGroupContext(new Asn1Reader()), new VerificationContext());
+            bool verified = false;
+            context.PassiveAuthenticationComplite += (sender, e) => verified = true;
+            Assert.True(await context.InitializeAsync(this.card.Data.Can, AccessType.PaceCan));
+
+            Assert.True(await context.ScanAsync());
+
+            Assert.True(verified);
+        }
+
         [Theory]
         [InlineData(AccessType.PaceCan, "CAN")]
         [InlineData(AccessType.PacePin1, "PIN1")]

@@ -13,6 +13,7 @@ using UaidReader.Apdu;
 using UaidReader.Common;
 using UaidReader.Crypto;
 using UaidReader.Desktop.FileSystem;
+using UaidReader.Implementation;
 using Xunit;
 
 namespace UaidReader.Tests
@@ -30,6 +31,7 @@ namespace UaidReader.Tests
         [Theory]
         [InlineData(0, 256, "", "00")]
         [InlineData(3, 256, "03", "00")]
+        [InlineData(3, 0, "03", "")]
         [InlineData(0, 257, "", "000101")]
         [InlineData(0, 65536, "", "000000")]
         [InlineData(300, 256, "00012C", "0100")]
@@ -51,10 +53,80 @@ namespace UaidReader.Tests
         public void CreateMac_GivesRfc4493AesCmac(string messageHex, string macHex)
         {
             IMAC mac = new CryptoProvider().CreateMac();
+            byte[] message = Convert.FromHexString(messageHex);
 
-            byte[] result = mac.Encrypt(Convert.FromHexString("2b7e151628aed2a6abf7158809cf4f3c"), Convert.FromHexString(messageHex));
+            byte[] result = mac.Encrypt(Convert.FromHexString("2b7e151628aed2a6abf7158809cf4f3c"), message);
 
             Assert.Equal(macHex, Convert.ToHexString(result).ToLowerInvariant());
+            Assert.Equal(messageHex, Convert.ToHexString(message).ToLowerInvariant());
+        }
+
+        [Fact]
+        public void Ciphers_InitializedAgainUseTheNewKey()
+        {
+            var provider = new CryptoProvider();
+            byte[] oldKey = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+            byte[] newKey = Enumerable.Range(17, 16).Select(i => (byte)i).ToArray();
+            byte[] block = new byte[16];
+
+            byte[] AesBlock(IAES aes, byte[] key)
+            {
+                byte[] output = new byte[16];
+                aes.Initialize(key, new byte[16], 128);
+                aes.Encrypt(block, 0, 16, output, 0);
+                return output;
+            }
+
+            byte[] TripleDesBlock(ITripleDES tripleDes, byte[] key)
+            {
+                byte[] output = new byte[8];
+                tripleDes.Initialize(key, new byte[8], DesMode.CBC, PaddingMode.None);
+                tripleDes.Encrypt(block, 0, 8, output, 0);
+                return output;
+            }
+
+            byte[] DesBlock(IDES des, byte[] key)
+            {
+                byte[] output = new byte[8];
+                des.Initialize(key.Take(8).ToArray(), DesMode.ECB, PaddingMode.None);
+                des.Encrypt(block, 0, 8, output, 0);
+                return output;
+            }
+
+            IAES aes = provider.CreateAes();
+            AesBlock(aes, oldKey);
+            Assert.Equal(AesBlock(provider.CreateAes(), newKey), AesBlock(aes, newKey));
+            ITripleDES tripleDes = provider.CreateTripleDes();
+            TripleDesBlock(tripleDes, oldKey);
+            Assert.Equal(TripleDesBlock(provider.CreateTripleDes(), newKey), TripleDesBlock(tripleDes, newKey));
+            IDES des = provider.CreateDes();
+            DesBlock(des, oldKey);
+            Assert.Equal(DesBlock(provider.CreateDes(), newKey), DesBlock(des, newKey));
+        }
+
+        [Fact]
+        public void Aes_256BitKeyEncryptsFips197Block()
+        {
+            byte[] output = new byte[16];
+            using (IAES aes = new CryptoProvider().CreateAes())
+            {
+                aes.Initialize(Convert.FromHexString("000102030405060708090A0B0C0D0E0F101112131415161718191A1B1C1D1E1F"), new byte[16], 256);
+                aes.Encrypt(Convert.FromHexString("00112233445566778899AABBCCDDEEFF"), 0, 16, output, 0);
+            }
+
+            Assert.Equal("8EA2B7CA516745BFEAFC49904B496089", Convert.ToHexString(output));
+        }
+
+        [Fact]
+        public async Task VerificationContext_RefusesDataGroupNotHashedInSod()
+        {
+            byte[] dataGroup = { 0x61, 0x01, 0x41 };
+            IVerificationContext context = new VerificationContext();
+            await context.InitializeAsync([0x77, 0x22, 0x04, 0x20, .. System.Security.Cryptography.SHA256.HashData(dataGroup)]);
+
+            await context.VerifyDataGroupAsync(1, new byte[] { 0x61, 0x01, 0x42 });
+
+            Assert.False(await context.VerifyCardAsync());
         }
 
         [Fact]

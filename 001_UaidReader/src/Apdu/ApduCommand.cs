@@ -90,8 +90,9 @@ namespace UaidReader.Apdu
                     commandApdu.Add(this.Data[position]);
             }
 
+            // Le 0 means no response data is expected, so no Le is written.
             int? le = this.Le;
-            if (le != null)
+            if (le != 0)
             {
                 // Once Lc took the three-byte form, Le must also use the extended form, even when
                 // small. Le 257 without data gives 00 01 01.

@@ -23,20 +23,24 @@ namespace UaidReader.Crypto
         }
 
         /// <summary>
-        /// Block size is set equal to keySize, so keySize must be a block size the platform
-        /// accepts; the key is cut to keySize / 8 bytes, e.g. 128 gives 16 bytes from a longer
-        /// buffer.
+        /// AES has one block size, 128 bits, whatever the key size; the key is cut to keySize / 8
+        /// bytes, e.g. 128 gives 16 bytes from a longer buffer.
         /// </summary>
         public void Initialize(byte[] key, byte[] iv, int keySize)
         {
             this.cryptor.KeySize = keySize;
-            // BlockSize is assigned before IV, so the IV length must match keySize / 8 bytes.
-            this.cryptor.BlockSize = keySize;
+            // BlockSize is assigned before IV, so the IV must be 16 bytes.
+            this.cryptor.BlockSize = 128;
 
             this.cryptor.IV = iv;
             this.cryptor.Key = key.Take(keySize / 8).ToArray();
             // With no padding, callers must pass whole blocks to Encrypt and Decrypt.
             this.cryptor.Padding = PaddingMode.None;
+            // New settings take new transforms at the next Encrypt or Decrypt.
+            this.encryptor?.Dispose();
+            this.decryptor?.Dispose();
+            this.encryptor = null;
+            this.decryptor = null;
             this.isInitialized = true;
         }
 
@@ -47,8 +51,7 @@ namespace UaidReader.Crypto
                 throw new InvalidOperationException("Not initialized.");
             }
 
-            // The transform is created lazily on first use and then reused, so calling Initialize
-            // again after a transform exists does not change the key it uses.
+            // The transform is created lazily on first use after Initialize and then reused.
             if (this.encryptor == null)
             {
                 this.encryptor = this.cryptor.CreateEncryptor();
@@ -101,6 +104,7 @@ namespace UaidReader.Crypto
                     this.decryptor.Dispose();
                 }
 
+                this.cryptor.Dispose();
                 this.isInitialized = false;
             }
 

@@ -56,6 +56,11 @@ namespace UaidReader.Crypto
                 this.cryptor.Padding = System.Security.Cryptography.PaddingMode.Zeros;
             }
 
+            // New settings take new transforms at the next Encrypt or Decrypt.
+            this.encryptor?.Dispose();
+            this.decryptor?.Dispose();
+            this.encryptor = null;
+            this.decryptor = null;
             this.isInitialized = true;
         }
 
@@ -72,8 +77,7 @@ namespace UaidReader.Crypto
                 throw new InvalidOperationException("Not initialized.");
             }
 
-            // The encryptor is built once from the settings in force at first use; a later
-            // Initialize does not replace it.
+            // The encryptor is built from the settings in force at first use after Initialize.
             if (this.encryptor == null)
             {
                 this.encryptor = this.cryptor.CreateEncryptor();
@@ -143,6 +147,7 @@ namespace UaidReader.Crypto
                     this.decryptor.Dispose();
                 }
 
+                this.cryptor.Dispose();
                 this.isInitialized = false;
             }
 

@@ -20,11 +20,12 @@ namespace UaidReader.Crypto
         {
             using(MemoryStream memoryStream = new MemoryStream())
             {
-                AesCryptoServiceProvider aesCSP = new AesCryptoServiceProvider();
+                using AesCryptoServiceProvider aesCSP = new AesCryptoServiceProvider();
                 aesCSP.Mode = CipherMode.CBC;
                 aesCSP.Padding = System.Security.Cryptography.PaddingMode.None;
 
-                using(CryptoStream cryptoStream = new CryptoStream(memoryStream, aesCSP.CreateEncryptor(key, iv), CryptoStreamMode.Write))
+                using ICryptoTransform encryptor = aesCSP.CreateEncryptor(key, iv);
+                using(CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
                 {
                     cryptoStream.Write(data, 0, data.Length);
                     cryptoStream.FlushFinalBlock();
@@ -74,9 +75,10 @@ namespace UaidReader.Crypto
             if ((K1[0] & 0x80) == 0x80)
                 K2[15] ^= 0x87;
 
-            // Full final block: XOR with K1 in place, which modifies the caller's array.
+            // Full final block: a copy of the data is XORed with K1, so the caller's array stays as it was.
             if (data.Length != 0 && data.Length % 16 == 0)
             {
+                data = (byte[])data.Clone();
                 for (int i = 0; i < K1.Length; i++)
                     data[data.Length - 16 + i] ^= K1[i];
             }

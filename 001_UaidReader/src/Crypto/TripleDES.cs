@@ -55,6 +55,11 @@ namespace UaidReader.Crypto
                 this.cryptor.Padding = System.Security.Cryptography.PaddingMode.Zeros;
             }
 
+            // New settings take new transforms at the next Encrypt or Decrypt.
+            this.encryptor?.Dispose();
+            this.decryptor?.Dispose();
+            this.encryptor = null;
+            this.decryptor = null;
             this.isInitialized = true;
         }
 
@@ -65,7 +70,7 @@ namespace UaidReader.Crypto
                 throw new InvalidOperationException("Not initialized.");
             }
 
-            // Created once per instance; reinitializing does not rebuild an existing encryptor.
+            // Created at first use after Initialize, which drops the one before.
             if (this.encryptor == null)
             {
                 this.encryptor = this.cryptor.CreateEncryptor();
@@ -134,6 +139,7 @@ namespace UaidReader.Crypto
                     this.decryptor.Dispose();
                 }
 
+                this.cryptor.Dispose();
                 this.isInitialized = false;
             }
 

@@ -438,7 +438,6 @@ namespace UaidReader.Implementation
         {
             if (this.isAes)
             {
-                // Mac.Encrypt XORs into the array it is given when the data is whole blocks.
                 return this.cryptoProvider.CreateMac().Encrypt(this.macKey, this.Pad(data)).Take(8).ToArray();
             }
 
