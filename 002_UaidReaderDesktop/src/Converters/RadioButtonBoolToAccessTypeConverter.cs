@@ -19,7 +19,8 @@ namespace UaidReader.Desktop.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return parameter;
+            // Only the button being checked writes its access type back.
+            return (bool)value ? parameter : Binding.DoNothing;
         }
     }
 }

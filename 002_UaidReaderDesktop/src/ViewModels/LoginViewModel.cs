@@ -232,7 +232,9 @@ namespace UaidReader.Desktop.ViewModels
         {
             Task.Run(async () => 
             {
-                if (this.selectedDevice == null)
+                // The reader is taken once, so a removal during the check can't null it here.
+                ICardReaderDevice device = this.selectedDevice;
+                if (device == null)
                 {
                     MessageBox.Show("Виберить зчитувач", "Помилка зчитування", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -305,14 +307,21 @@ namespace UaidReader.Desktop.ViewModels
                 // busy state set.
                 this.IsLoading = true;
 
-                // refresh for connect
-                this.selectedDevice.Refresh();
-
-                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, password, accessType);
-                if (result)
+                try
                 {
-                    // call event
-                    Logined?.Invoke(this, new EventArgs());
+                    // refresh for connect
+                    device.Refresh();
+
+                    bool result = await this.appCore.CheckCardAsync(device.Connection, password, accessType);
+                    if (result)
+                    {
+                        // call event
+                        Logined?.Invoke(this, new EventArgs());
+                    }
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Помилка зчитування ID-картки", "Помилка", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 
                 this.IsLoading = false;
@@ -327,7 +336,9 @@ namespace UaidReader.Desktop.ViewModels
         {
             Task.Run(async () => 
             {
-                if (this.selectedDevice == null)
+                // The reader is taken once, so a removal during the check can't null it here.
+                ICardReaderDevice device = this.selectedDevice;
+                if (device == null)
                 {
                     MessageBox.Show("Виберить зчитувач", "Помилка зчитування", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -353,15 +364,22 @@ namespace UaidReader.Desktop.ViewModels
 
                 this.IsLoading = true;
 
-                // refresh for connect
-                this.selectedDevice.Refresh();
-
-                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, puk1, AccessType.PacePuk1);
-                if (result)
+                try
                 {
-                    // Loading is cleared before Reseted, so handlers already see the idle state.
-                    this.IsLoading = false;
-                    Reseted?.Invoke(this, AccessType.PacePuk1);
+                    // refresh for connect
+                    device.Refresh();
+
+                    bool result = await this.appCore.CheckCardAsync(device.Connection, puk1, AccessType.PacePuk1);
+                    if (result)
+                    {
+                        // Loading is cleared before Reseted, so handlers already see the idle state.
+                        this.IsLoading = false;
+                        Reseted?.Invoke(this, AccessType.PacePuk1);
+                    }
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Помилка зчитування ID-картки", "Помилка", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 
                 // The PUK is cleared whether or not the check succeeded.
@@ -377,7 +395,8 @@ namespace UaidReader.Desktop.ViewModels
         {
             Task.Run(async () =>
             {
-                if (this.selectedDevice == null)
+                ICardReaderDevice device = this.selectedDevice;
+                if (device == null)
                 {
                     MessageBox.Show("Виберить зчитувач", "Помилка зчитування", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -403,14 +422,21 @@ namespace UaidReader.Desktop.ViewModels
 
                 this.IsLoading = true;
 
-                // refresh for connect
-                this.selectedDevice.Refresh();
-
-                bool result = await this.appCore.CheckCardAsync(this.selectedDevice.Connection, puk2, AccessType.PacePuk2);
-                if (result)
+                try
                 {
-                    this.IsLoading = false;
-                    Reseted?.Invoke(this, AccessType.PacePuk2);
+                    // refresh for connect
+                    device.Refresh();
+
+                    bool result = await this.appCore.CheckCardAsync(device.Connection, puk2, AccessType.PacePuk2);
+                    if (result)
+                    {
+                        this.IsLoading = false;
+                        Reseted?.Invoke(this, AccessType.PacePuk2);
+                    }
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Помилка зчитування ID-картки", "Помилка", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 
                 Puk2 = "";
