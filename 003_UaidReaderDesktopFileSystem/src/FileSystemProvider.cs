@@ -10,10 +10,11 @@ namespace UaidReader.Desktop.FileSystem
     {
         public async Task<byte[]> GetFileBufferAsync(string filePath)
         {
-            using (var fs = new FileStream(filePath, FileMode.Open))
+            // Read access only, shared, so a read-only file or one open elsewhere can be read.
+            using (var fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 byte[] buffer = new byte[fs.Length];
-                await fs.ReadAsync(buffer,0, buffer.Length);
+                await fs.ReadExactlyAsync(buffer,0, buffer.Length);
                 return buffer;
             } 
         }
