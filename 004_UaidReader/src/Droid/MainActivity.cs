@@ -197,7 +197,8 @@ namespace UaidReader.Droid
         /// </summary>
         public override void OnBackPressed()
         {
-            if (AppManager.Instance.Device == null)
+            // Until Initialize has set up the pages, Back just leaves, as it does with no reader.
+            if (AppManager.Instance.Device == null || loadingLayout == null)
             {
                 Finish();
                 return;
@@ -301,8 +302,8 @@ namespace UaidReader.Droid
 
             readButton.Click += (object sender, EventArgs args) =>
             {
-                // Reading needs NFC; the device reports not ready when NFC is off.
-                if (!AppManager.Instance.Device.IsReady)
+                // Reading needs NFC; the device reports not ready when NFC is off, and there is none without a reader.
+                if (AppManager.Instance.Device?.IsReady != true)
                 {
                     AppManager.Instance.MessageContext.ShowMessage("NFC", "NFC вимкнено.");
                     return;

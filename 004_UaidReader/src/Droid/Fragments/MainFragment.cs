@@ -22,9 +22,8 @@ namespace UaidReader.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            // The view is inflated with the container as root, so it is attached on inflate and
-            // the returned view is that root.
-            var view = inflater.Inflate(Resource.Layout.Main, container);
+            // The view is inflated without a root; the fragment manager attaches it to the container.
+            var view = inflater.Inflate(Resource.Layout.Main, null);
             return view;
         }
     }
