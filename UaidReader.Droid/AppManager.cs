@@ -42,7 +42,7 @@ namespace UaidReader.Droid
 
         internal AppCore AppCore {get;set;}
 
-        internal CardReaderManarer CardReaderManarer { get; set; }
+        internal CardReaderManager CardReaderManager { get; set; }
 
         internal bool HasNfcTag { get; set; }
 

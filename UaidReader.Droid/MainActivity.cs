@@ -39,7 +39,7 @@ namespace UaidReader.Droid
 
         private FragmentPagerAdapter adapter;
         private NonSwipeableViewPager pager;
-        private CardReaderManarer cartManager;
+        private CardReaderManager cardReaderManager;
         private Connection connection;
         private AppCore appCore;
         private GestureDetector gestureDetector;
@@ -82,11 +82,11 @@ namespace UaidReader.Droid
             if (AppManager.Instance.MessageContext == null)
                 AppManager.Instance.MessageContext = new MessageContext(this);
 
-            cartManager = new CardReaderManarer(this);
+            cardReaderManager = new CardReaderManager(this);
 
             // If the reader fails to initialize, the error layout replaces Main and Initialize
             // never runs, so the pager, menu and loading fields stay null.
-            var result = await cartManager.InitializeAsync();
+            var result = await cardReaderManager.InitializeAsync();
 
             if (!result)
             {
@@ -94,11 +94,11 @@ namespace UaidReader.Droid
                 return;
             }
 
-            AppManager.Instance.CardReaderManarer = cartManager;
+            AppManager.Instance.CardReaderManager = cardReaderManager;
 
             // Only the first reader device is used; with none, Device and connection stay as they
             // were, and OnBackPressed then just finishes.
-            var device = cartManager.Devices.FirstOrDefault();
+            var device = cardReaderManager.Devices.FirstOrDefault();
 
             if (device != null)
             {
@@ -110,9 +110,9 @@ namespace UaidReader.Droid
             // InitializeAsync returns true; otherwise it is kept just for this activity.
             if (AppManager.Instance.AppCore == null)
             {
-                // This AppCore gets its own CardReaderManarer instance, not the cartManager set up
+                // This AppCore gets its own CardReaderManager instance, not the cardReaderManager set up
                 // above.
-                appCore = new AppCore(new CardReaderManarer(this),
+                appCore = new AppCore(new CardReaderManager(this),
                 new CryptoProvider(),
                 new FileSystemProvider(),
                 new DataGroupContext(new Asn1.Asn1Reader()),

@@ -6,7 +6,7 @@ namespace UaidReader.Droid.SmartCardDroid
     using System.Threading.Tasks;
     using UaidReader.Abstraction;
 
-    internal class CardReaderManarer : ICardReaderManager
+    internal class CardReaderManager : ICardReaderManager
     {
         private NfcAdapter nfcAdapter;
         private bool disposed;
@@ -23,7 +23,7 @@ namespace UaidReader.Droid.SmartCardDroid
         /// </summary>
         public event EventHandler<ICardReaderDevice> DeviceRemoved;
 
-        public CardReaderManarer(Android.App.Activity activity)
+        public CardReaderManager(Android.App.Activity activity)
         {
             if (activity == null)
             {
