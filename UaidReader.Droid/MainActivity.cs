@@ -161,7 +161,7 @@ namespace UaidReader.Droid
 
         #region Loading Handlers
         /// <summary>
-        /// The animation repeats forever (RepeatCount -1) until the layout is hidden. While it is
+        /// The animation repeats forever (Animation.Infinite) until the layout is hidden. While it is
         /// visible, ToggleMenu and OnBackPressed do nothing.
         /// </summary>
         internal void ShowLoading()
@@ -173,7 +173,7 @@ namespace UaidReader.Droid
                 Dimension.RelativeToSelf, 0.5f);
 
             rotate.Duration = 1500;
-            rotate.RepeatCount = -1;
+            rotate.RepeatCount = Animation.Infinite;
             rotate.RepeatMode = RepeatMode.Restart;
 
             loadingIconImageView.StartAnimation(rotate);
@@ -209,7 +209,7 @@ namespace UaidReader.Droid
                 return;
 
 
-            if (pager.CurrentItem == 0)
+            if (pager.CurrentItem == (int)PageType.Welcome)
             {
                 if (menuLayout.IsShown)
                 {
@@ -221,11 +221,11 @@ namespace UaidReader.Droid
                     Finish();
                 }
             }
-            else if (pager.CurrentItem == 1 ||
-                pager.CurrentItem == 5 ||
-                pager.CurrentItem == 6 ||
-                pager.CurrentItem == 7 ||
-                pager.CurrentItem == 8)
+            else if (pager.CurrentItem == (int)PageType.Read ||
+                pager.CurrentItem == (int)PageType.ChangePin1 ||
+                pager.CurrentItem == (int)PageType.ChangePin2 ||
+                pager.CurrentItem == (int)PageType.ResetPin1 ||
+                pager.CurrentItem == (int)PageType.ResetPin2)
             {
 
                 OnChangeFragment(PageType.Welcome);
@@ -275,8 +275,7 @@ namespace UaidReader.Droid
             using (var lay = (RelativeLayout.LayoutParams)menuLayout.LayoutParameters)
             {
                 lay.Width = intDisplayWidth;
-                // -1 is MatchParent, so the menu fills the full height.
-                lay.Height = -1;
+                lay.Height = ViewGroup.LayoutParams.MatchParent;
                 menuLayout.LayoutParameters = lay;
             }
 
@@ -341,14 +340,14 @@ namespace UaidReader.Droid
                 {
                     var version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
-                    new AlertDialog.Builder(this).SetPositiveButton("Ok", (sendet, ar) =>
+                    new AlertDialog.Builder(this).SetPositiveButton("Ok", (sender, args) =>
                     {
                        
                     }).SetMessage(string.Format("Версія: {0}",version)).SetTitle("Про програму").Show();
                 }
                 catch (Exception e)
                 {
-                    new AlertDialog.Builder(this).SetPositiveButton("Ok", (sendet, ar) =>
+                    new AlertDialog.Builder(this).SetPositiveButton("Ok", (sender, args) =>
                     {
 
                     }).SetMessage(string.Format("Error: {0}", e.Message)).SetTitle("Error").Show();

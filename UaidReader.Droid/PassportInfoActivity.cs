@@ -30,14 +30,14 @@ namespace UaidReader.Droid
             /// </summary>
             public override Fragment GetItem(int position)
                 =>  position == 1 ? new AdvancedPassportInfoFragment() : 
-                (Fragment)new BasePassportInfoFragment();
+                new BasePassportInfoFragment();
 
             /// <summary>
             /// The modulo keeps the title index inside Content. Titles are upper-cased for the tab
             /// indicator.
             /// </summary>
-            public override Java.Lang.ICharSequence GetPageTitleFormatted(int p0)
-                => new Java.Lang.String(Content[p0 % Content.Length].ToUpper());
+            public override Java.Lang.ICharSequence GetPageTitleFormatted(int position)
+                => new Java.Lang.String(Content[position % Content.Length].ToUpper());
         }
 
         private FragmentPagerAdapter adapter;
@@ -75,7 +75,7 @@ namespace UaidReader.Droid
             using (var lay = (RelativeLayout.LayoutParams)menuLayout.LayoutParameters)
             {
                 lay.Width = intDisplayWidth;
-                lay.Height = -1;
+                lay.Height = ViewGroup.LayoutParams.MatchParent;
                 menuLayout.LayoutParameters = lay;
             }
 

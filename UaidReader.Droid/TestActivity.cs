@@ -36,7 +36,7 @@ namespace UaidReader.Droid
 			{
 				get
 				{
-					return TestActivity.PassportAdapter.Content.Length;
+					return Content.Length;
 				}
 			}
 		}

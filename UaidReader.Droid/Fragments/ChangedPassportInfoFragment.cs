@@ -7,7 +7,7 @@ namespace UaidReader.Droid.Fragments
 
     public class ChangedPassportInfoFragment : Fragment
     {
-        private TextView registrationPlaces, marriagesListView;		
+        private TextView registrationPlaces, marriages;		
 
 		public override void OnCreate(Bundle savedInstanceState)
         {
@@ -18,7 +18,7 @@ namespace UaidReader.Droid.Fragments
 		{
             View view = inflater.Inflate(Resource.Layout.passport_changinginfo, null);
             registrationPlaces = view.FindViewById<TextView>(Resource.Id.LastRegistrationPlace);
-            marriagesListView = view.FindViewById<TextView>(Resource.Id.LastMarriage);
+            marriages = view.FindViewById<TextView>(Resource.Id.LastMarriage);
 
             return view;
 		}

@@ -47,9 +47,9 @@ namespace UaidReader.Droid.Fragments
                 photo.SetImageBitmap(bitmap);
             }
 
-            using (Bitmap sign_bitmap = BitmapFactory.DecodeByteArray(passport.SignBuffer, 0, passport.SignBuffer.Length))
+            using (Bitmap signBitmap = BitmapFactory.DecodeByteArray(passport.SignBuffer, 0, passport.SignBuffer.Length))
             {
-                sign.SetImageBitmap(sign_bitmap);
+                sign.SetImageBitmap(signBitmap);
             }
 
             return view;

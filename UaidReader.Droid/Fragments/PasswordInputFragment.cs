@@ -40,7 +40,7 @@ namespace UaidReader.Droid.Fragments
             var fragment = new PasswordInputFragment();
 
             var arguments = new Bundle();
-            arguments.PutInt("currentPage", (int)(currentPage));
+            arguments.PutInt("currentPage", (int)currentPage);
             fragment.Arguments = arguments;
 
             return fragment;
@@ -50,7 +50,7 @@ namespace UaidReader.Droid.Fragments
         {
             View view = null;
             // A page other than the three input pages is treated as CAN entry.
-            currentPage = (PageType)(Arguments.GetInt("currentPage"));
+            currentPage = (PageType)Arguments.GetInt("currentPage");
 
             if (currentPage == PageType.InputCan)
             {

@@ -20,12 +20,12 @@ namespace UaidReader.Droid.Notifications
 
         public void ShowErrorMessage(string title, string message)
         {
-            new AlertDialog.Builder(context).SetPositiveButton("Ok", (sendet, args) => { }).SetMessage(message).SetTitle(title).Show();
+            new AlertDialog.Builder(context).SetPositiveButton("Ok", (sender, args) => { }).SetMessage(message).SetTitle(title).Show();
         }
 
         public void ShowMessage(string title, string message)
         {
-            new AlertDialog.Builder(context).SetPositiveButton("Ok", (sendet, args) => { }).SetMessage(message).SetTitle(title).Show();
+            new AlertDialog.Builder(context).SetPositiveButton("Ok", (sender, args) => { }).SetMessage(message).SetTitle(title).Show();
         }
     }
 }

@@ -130,14 +130,14 @@ namespace UaidReader.Droid.SmartCardDroid
                 new Intent(this.activity, this.activity.Class).AddFlags(ActivityFlags.SingleTop),
                 0);
 
-            var intFilter = new IntentFilter("android.nfc.action.TAG_DISCOVERED");
-            string[] array = new string[] { "android.nfc.tech.NfcA", "android.nfc.tech.NfcB", "android.nfc.tech.IsoDep" };
+            var intentFilter = new IntentFilter("android.nfc.action.TAG_DISCOVERED");
+            string[] techList = new string[] { "android.nfc.tech.NfcA", "android.nfc.tech.NfcB", "android.nfc.tech.IsoDep" };
 
             this.nfcAdapter.EnableForegroundDispatch(
                 this.activity,
                 pendingIntent,
-                new IntentFilter[] { intFilter },
-                new string[][] { array });
+                new IntentFilter[] { intentFilter },
+                new string[][] { techList });
         }
 
         /// <summary>

@@ -166,6 +166,8 @@ namespace Android.Views
 
         public class LayoutParams : Java.Lang.Object
         {
+            public const int MatchParent = -1;
+
             public LayoutParams(int width, int height)
             {
                 this.Width = width;
@@ -349,6 +351,8 @@ namespace Android.Views.Animations
 
     public class Animation : Java.Lang.Object
     {
+        public const int Infinite = -1;
+
         public long Duration { get; set; }
 
         public int RepeatCount { get; set; }
