@@ -9,7 +9,7 @@ namespace UaidReader.Abstraction
         /// Each of these works on encoded byte arrays rather than BigInteger values.
         /// </summary>
         byte[] GetSecret();
-        byte[] Step2(byte[] pubKey, byte[] bnNonce);
+        byte[] Step2(byte[] pubKey, byte[] nonce);
         byte[] GetSharedKey(byte[] pubKey);
     }
 }

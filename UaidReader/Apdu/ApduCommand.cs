@@ -80,7 +80,7 @@ namespace UaidReader.Apdu
                     // Extended Lc is a 00 marker followed by the length big-endian. For example,
                     // 300 gives 00 01 2C.
                     threeByteTransmission = true;
-                    commandApdu.Add((byte) 0);
+                    commandApdu.Add(0);
                     commandApdu.Add((byte) ((this.Lc & 0xff00) >> 8));
                     commandApdu.Add((byte) (this.Lc & 0xff));
                 }
@@ -91,17 +91,16 @@ namespace UaidReader.Apdu
             }
 
             // Le 0 means no response data is expected, so no Le is written.
-            int? le = this.Le;
-            if (le != 0)
+            if (this.Le != 0)
             {
                 // Once Lc took the three-byte form, Le must also use the extended form, even when
                 // small. Le 257 without data gives 00 01 01.
-                bool treeByteExp = threeByteTransmission || this.Le > 256;
-                if(!treeByteExp)
+                bool threeByteLe = threeByteTransmission || this.Le > 256;
+                if(!threeByteLe)
                 {
                     // In short form, 256 is written as 00.
                     if (this.Le == 256)
-                        commandApdu.Add((byte)0);
+                        commandApdu.Add(0);
                     else
                         commandApdu.Add((byte)(this.Le & 0xff));
                 }
@@ -113,20 +112,20 @@ namespace UaidReader.Apdu
                     {
                         if (!threeByteTransmission)
                         {
-                            commandApdu.Add((byte)0);
-                            commandApdu.Add((byte)0);
-                            commandApdu.Add((byte)0);
+                            commandApdu.Add(0);
+                            commandApdu.Add(0);
+                            commandApdu.Add(0);
                         }
                         else
                         {
-                            commandApdu.Add((byte)0);
-                            commandApdu.Add((byte)0);
+                            commandApdu.Add(0);
+                            commandApdu.Add(0);
                         }
 
                     }
                     else if (!threeByteTransmission)
                     {
-                        commandApdu.Add((byte)0);
+                        commandApdu.Add(0);
                         commandApdu.Add((byte)((this.Le & 0xff00) >> 8));
                         commandApdu.Add((byte)(this.Le & 0xff));
                     }

@@ -85,7 +85,7 @@ namespace UaidReader.Crypto
             DHPublicKeyParameters parameters = new DHPublicKeyParameters(publicKey, this.parameters);
             IBasicAgreement dhb = AgreementUtilities.GetBasicAgreement("DH");
 
-            dhb.Init(this.keyPair.Private as DHPrivateKeyParameters);
+            dhb.Init(this.keyPair.Private);
             return dhb.CalculateAgreement(parameters);
         }
     }

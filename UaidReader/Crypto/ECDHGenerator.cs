@@ -257,7 +257,7 @@ namespace UaidReader.Crypto
             FpCurve curve = new FpCurve(this.p, bintA, bintB);
             ECPoint g = curve.CreatePoint( bintX, bintY);
             // Cofactor is 1.
-            X9ECParameters x9EC = new X9ECParameters( curve, g, bintQ, new BigInteger(1, new Byte[] { 0x01 }));
+            X9ECParameters x9EC = new X9ECParameters( curve, g, bintQ, BigInteger.One);
 
             this.ecSpec = new ECDomainParameters(x9EC.Curve, x9EC.G, x9EC.N, x9EC.H);
 
@@ -281,24 +281,24 @@ namespace UaidReader.Crypto
         /// Expects pubKey as an uncompressed point: one prefix byte, 32 bytes of X, then Y, so a
         /// 65-byte input gives a 32-byte Y.
         /// </summary>
-        public byte[] Step2(byte[] pubKey, byte[] cbNonce)
+        public byte[] Step2(byte[] pubKey, byte[] nonce)
         {
-            byte[] bPubKey = pubKey.Skip(1).Take(32).ToArray();
-            byte[] uiPubKey = pubKey.Skip(33).ToArray();
+            byte[] pubKeyX = pubKey.Skip(1).Take(32).ToArray();
+            byte[] pubKeyY = pubKey.Skip(33).ToArray();
 
             ECPoint S = this.ecSpec.Curve.CreatePoint(
-                   new BigInteger(1, bPubKey),
-                   new BigInteger(1, uiPubKey)
+                   new BigInteger(1, pubKeyX),
+                   new BigInteger(1, pubKeyY)
             );
 
             // Multiplies the card's point by the scalar from GetSecret, before that scalar is
             // replaced below.
             S = S.Multiply(this.randomBuffer.Mod(p));
 
-            BigInteger bicbNonce = new BigInteger(1, cbNonce);
+            BigInteger nonceValue = new BigInteger(1, nonce);
             // Computes nonce·G, adds the shared point, and uses the sum as a new generator.
             ECPoint G = new FpPoint(ecSpec.Curve, this.ecSpec.G.X, this.ecSpec.G.Y)
-                .Multiply(bicbNonce);
+                .Multiply(nonceValue);
 
             G = G.Add(S);
 
@@ -320,12 +320,12 @@ namespace UaidReader.Crypto
         /// </summary>
         public byte[] GetSharedKey(byte[] pubKey)
         {
-            byte[] bPubKey = pubKey.Skip(1).Take(32).ToArray();
-            byte[] uiPubKey = pubKey.Skip(33).ToArray();
+            byte[] pubKeyX = pubKey.Skip(1).Take(32).ToArray();
+            byte[] pubKeyY = pubKey.Skip(33).ToArray();
 
             ECPoint T = this.ecSpec.Curve.CreatePoint(
-                   new BigInteger(1, bPubKey),
-                   new BigInteger(1, uiPubKey)
+                   new BigInteger(1, pubKeyX),
+                   new BigInteger(1, pubKeyY)
             );
 
             T = T.Multiply(this.randomBuffer.Mod(this.p));
