@@ -60,10 +60,8 @@ namespace UaidReader.Desktop.Scard
 
         public void Disconnect()
         {
-            IntPtr hCARD = this.phCARD;
-
             // The card is powered down on disconnect.
-            int intReturn = WinSCardAPIWrapper.SCardDisconnect(hCARD, SCARD_UNPOWER_CARD);
+            WinSCardAPIWrapper.SCardDisconnect(this.phCARD, SCARD_UNPOWER_CARD);
         }
 
         public byte[] Transmit(byte[] sendBuffer)

@@ -260,8 +260,8 @@ namespace UaidReader.Desktop.ViewModels
                 {
                     // This counts the non-digit characters. char.IsDigit accepts any Unicode
                     // decimal digit, not only '0'-'9'.
-                    int numbersCount = password.Where(p => !char.IsDigit(p)).Count();
-                    if (numbersCount > 0)
+                    int nonDigitCount = password.Where(p => !char.IsDigit(p)).Count();
+                    if (nonDigitCount > 0)
                     {
                         MessageBox.Show("В CAN повинні бути тільки цифри!", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                         return;
@@ -269,8 +269,8 @@ namespace UaidReader.Desktop.ViewModels
                 }
                 if (accessType == AccessType.PacePin1)
                 {
-                    int numbersCount = password.Where(p => !char.IsDigit(p)).Count();
-                    if (numbersCount > 0)
+                    int nonDigitCount = password.Where(p => !char.IsDigit(p)).Count();
+                    if (nonDigitCount > 0)
                     {
                         MessageBox.Show("В PIN1 повинні бути тільки цифри!", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                         return;
@@ -278,8 +278,8 @@ namespace UaidReader.Desktop.ViewModels
                 }
                 if (accessType == AccessType.PacePin2)
                 {
-                    int numbersCount = password.Where(p => !char.IsDigit(p)).Count();
-                    if (numbersCount > 0)
+                    int nonDigitCount = password.Where(p => !char.IsDigit(p)).Count();
+                    if (nonDigitCount > 0)
                     {
                         MessageBox.Show("В PIN2 повинні бути тільки цифри!", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                         return;
@@ -355,8 +355,8 @@ namespace UaidReader.Desktop.ViewModels
                     return;
                 }                
 
-                int numbersCount = puk1.Where(p => !char.IsDigit(p)).Count();
-                if (numbersCount > 0)
+                int nonDigitCount = puk1.Where(p => !char.IsDigit(p)).Count();
+                if (nonDigitCount > 0)
                 {
                     MessageBox.Show("В PUK1 повинні бути тільки цифри!", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -413,8 +413,8 @@ namespace UaidReader.Desktop.ViewModels
                     return;
                 }
 
-                int numbersCount = puk2.Where(p => !char.IsDigit(p)).Count();
-                if (numbersCount > 0)
+                int nonDigitCount = puk2.Where(p => !char.IsDigit(p)).Count();
+                if (nonDigitCount > 0)
                 {
                     MessageBox.Show("В PUK2 повинні бути тільки цифри!", "Помилка вводу", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
