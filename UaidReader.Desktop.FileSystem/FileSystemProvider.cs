@@ -35,10 +35,9 @@ namespace UaidReader.Desktop.FileSystem
                 {
                     using (var sw = new StreamWriter(fs))
                     {
-                        var text = String.Empty;
                         // BitConverter gives uppercase pairs joined by dashes, so bytes 0x0A and
                         // 0xFF become "0A-FF" and then "0A FF", followed by a line break.
-                        text = BitConverter.ToString(buffer).Replace('-', ' ');
+                        var text = BitConverter.ToString(buffer).Replace('-', ' ');
                         await sw.WriteLineAsync(text);
                         await sw.FlushAsync();
                     }
